@@ -36,12 +36,13 @@ class Program
         string escapedName = deviceName == null ? null : deviceName.Replace("\\", "\\\\").Replace("'", "\\'");
         // The name sits between % wildcards, so any device whose Name contains it counts; a longer
         // name such as one with a suffix still matches.
-        ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Name LIKE '%" + escapedName + "%'");
-
-        foreach (ManagementBaseObject device in searcher.Get())
+        using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Name LIKE '%" + escapedName + "%'"))
         {
-            // Only existence matters, so the first result ends the search.
-            return true;
+            foreach (ManagementBaseObject device in searcher.Get())
+            {
+                // Only existence matters, so the first result ends the search.
+                return true;
+            }
         }
 
         return false;

@@ -10,13 +10,17 @@ namespace System.Management
     {
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private string query;
 
         public ManagementObjectSearcher(string query)
         {
             this.query = query;
+        }
+
+        public void Dispose()
+        {
         }
 
         public IEnumerable<ManagementBaseObject> Get()
