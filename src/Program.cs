@@ -7,14 +7,14 @@ class Program
     static void Main(string[] args)
     {
         string deviceName = "Vive Pro Multimedia Camera"; // Replace with the name of your Vive tracker or sensor
-        string usbDeviceName = "viveStatus.txt";
+        string statusFileName = "viveStatus.txt";
 
         // Check if the Vive Pro tracker is connected
         bool isViveConnected = IsDeviceConnected(deviceName);
 
         // A relative path, so the status file lands in the working directory and is overwritten
         // each run.
-        using (StreamWriter writer = new StreamWriter(usbDeviceName))
+        using (StreamWriter writer = new StreamWriter(statusFileName))
         {
             if (isViveConnected)
             {
